@@ -235,7 +235,7 @@ public class ObjectPathCS1 : MonoBehaviour
             activated_holder.Add(obj);
 
             obj.SetActive(true);
-            Vector3 v = new Vector3(0, 0, zPostion);
+            Vector3 v = new Vector3(0, 0, newZ);
             obj.transform.position = v;
             zPostion = newZ;
         }
@@ -254,7 +254,7 @@ public class ObjectPathCS1 : MonoBehaviour
             leftPath_activated_holder.Add(obj);
 
             obj.SetActive(true);
-            Vector3 v = new Vector3(0, 0, zPostion);
+            Vector3 v = new Vector3(0, 0, newZ);
             obj.transform.position = v;
             zPostion = newZ;
         }

@@ -67,6 +67,17 @@ public class BikeTests
         Assert.Equal(pieces, Zs(path.activated_holder));
     }
 
+    // ObjectPathCS1 lays each piece at its own slot, one width apart.
+    [Fact]
+    public void SimpleRouteLaysItsFirstPiecesApart()
+    {
+        Game.Open("Bike");
+        Game.Run("run 0.02");
+        var route = Game.Rider().GetComponent<ObjectPathCS1>();
+        Assert.Equal(new[] { 0f, 6 }, Zs(route.activated_holder));
+        Assert.Equal(new[] { 0f, 6 }, Zs(route.leftPath_activated_holder));
+    }
+
     [Fact]
     public void ThrottleRaisesAndLowersTheSpeed()
     {
@@ -221,5 +232,17 @@ public class BikeTests
         Assert.Null(Game.Find("PauseMenu"));
         Assert.Equal(1, Time.timeScale);
         Assert.True(Game.Rider().transform.position.z > z + 14);
+    }
+
+    // A pause stops the traffic too.
+    [Fact]
+    public void TrafficStopsWhilePaused()
+    {
+        Game.Open("Bike");
+        var car = Car(0, 2, Game.Rider().transform.position.z + 100);
+        Game.Run("run 0.1", "click Pause");
+        float z = car.transform.position.z;
+        Game.Run("run 1");
+        Assert.Equal(z, car.transform.position.z);
     }
 }

@@ -70,7 +70,7 @@ namespace CompleteProject
                 isThereAnyThing = false;
 
             }
-            transform.Translate(Vector3.forward * Time.fixedDeltaTime * speed);
+            transform.Translate(Vector3.forward * Time.deltaTime * speed);
             
             Transform trans = transform;
             Transform TransLeft = transform;
