@@ -29,7 +29,8 @@ public static class Host
                 else Console.WriteLine("no key " + arg);
                 break;
             case "run":
-                Engine.Play(float.Parse(arg, CultureInfo.InvariantCulture));
+                if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) Engine.Play(seconds);
+                else Console.WriteLine("no number of seconds " + arg);
                 break;
             case "show":
                 Show(arg);

@@ -37,7 +37,7 @@ namespace UnityEngine
         public void Stop() { isPlaying = false; }
     }
 
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum WrapMode { Default = 0, ClampForever = 8 }
 
     public class AnimationState
     {

@@ -139,8 +139,6 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
 
-        public void SendMessage(string methodName, object value = null) { owner.SendMessage(methodName, value); }
-
         static void Collect<T>(GameObject go, List<T> found)
         {
             found.AddRange(go.components.OfType<T>());

@@ -29,8 +29,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public float distance;
-        public Vector3 point;
     }
 
     public class Collision
@@ -65,7 +63,7 @@ namespace UnityEngine
                 if (enter > exit) continue;
                 nearest = enter;
                 found = true;
-                hitInfo = new RaycastHit { collider = box, distance = enter, point = origin + d * enter };
+                hitInfo = new RaycastHit { collider = box };
             }
             return found;
         }
