@@ -77,7 +77,7 @@ namespace UnityEngine
             ForEachBehaviour(m => m.started, m => Send(m, "Update"));
             foreach (var task in tasks.ToArray()) Run(task);
             tasks.RemoveAll(task => task.done);
-            foreach (var obj in doomed.ToArray()) Kill(obj);
+            foreach (var obj in doomed) Kill(obj);
             doomed.Clear();
             scene.RemoveAll(go => go.destroyed);
         }
@@ -250,20 +250,14 @@ namespace UnityEngine
             Send(task.owner, task.method);
         }
 
-        internal static List<BoxCollider> Boxes()
-        {
-            return scene.Where(go => go.alive && go.activeInHierarchy)
-                .SelectMany(go => go.components.OfType<BoxCollider>()).ToList();
-        }
-
         // Two colliders that begin to overlap each get OnCollisionEnter naming the other.
         static void Collide()
         {
-            var boxes = Boxes();
+            var boxes = Object.FindObjectsOfType<BoxCollider>();
             var now = new HashSet<long>();
             var met = new List<(BoxCollider, BoxCollider)>();
-            for (int i = 0; i < boxes.Count; i++)
-                for (int j = i + 1; j < boxes.Count; j++)
+            for (int i = 0; i < boxes.Length; i++)
+                for (int j = i + 1; j < boxes.Length; j++)
                 {
                     if (!boxes[i].Overlaps(boxes[j])) continue;
                     long key = ((long)Math.Min(boxes[i].id, boxes[j].id) << 32) | (long)Math.Max(boxes[i].id, boxes[j].id);

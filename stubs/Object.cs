@@ -50,8 +50,7 @@ namespace UnityEngine
 
         public static T[] FindObjectsOfType<T>() where T : Object
         {
-            return Engine.scene.Where(go => go.alive && go.activeInHierarchy)
-                .SelectMany(go => go.components.OfType<T>()).ToArray();
+            return GameObject.Active().SelectMany(go => go.components.OfType<T>()).ToArray();
         }
     }
 
@@ -114,7 +113,7 @@ namespace UnityEngine
 
         public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 
-        static IEnumerable<GameObject> Active() { return Engine.scene.Where(go => go.alive && go.activeInHierarchy); }
+        internal static IEnumerable<GameObject> Active() { return Engine.scene.Where(go => go.alive && go.activeInHierarchy); }
     }
 
     public class Component : Object

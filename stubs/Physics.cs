@@ -45,7 +45,7 @@ namespace UnityEngine
             var d = direction.normalized;
             float nearest = maxDistance;
             bool found = false;
-            foreach (var box in Engine.Boxes())
+            foreach (var box in Object.FindObjectsOfType<BoxCollider>())
             {
                 if (box.Holds(origin)) continue;
                 float enter = 0, exit = nearest;
