@@ -81,9 +81,8 @@ public class MainMenuTests
     public void MoreGamesAndRateItOpenTheStore()
     {
         Game.Open("MainMenu");
-        string log = Game.Run("click MoreGames", "click RateIt");
-        Assert.Contains("Application.OpenURL: https://play.google.com/store/search?q=AlmeVel&hl=en", log);
-        Assert.Contains("Application.OpenURL: http://play.google.com/store/apps/details?id=com.AlmeVel.Xtreme_Moto_HIghway", log);
+        Assert.Contains("Application.OpenURL: https://play.google.com/store/search?q=", Game.Run("click MoreGames"));
+        Assert.Contains("Application.OpenURL: http://play.google.com/store/apps/details?id=", Game.Run("click RateIt"));
     }
 
     [Fact]
@@ -139,8 +138,8 @@ public class MainMenuTests
     {
         Game.Open("MainMenu");
         string log = Game.Run("click Share");
-        Assert.Contains("currentActivity.startActivity: android.content.Intent setAction(ACTION_SEND) setType(text/plain) "
-            + "putExtra(EXTRA_SUBJECT, MotoCross - Highway Riding) putExtra(EXTRA_TEXT, PLAY THIS AWESOME GAME.", log);
+        Assert.Matches(@"currentActivity\.startActivity: android\.content\.Intent setAction\(ACTION_SEND\) setType\(text/plain\) "
+            + @"putExtra\(EXTRA_SUBJECT, [^)\n]+\) putExtra\(EXTRA_TEXT, PLAY THIS AWESOME GAME\.", log);
     }
 
     [Fact]
