@@ -433,7 +433,8 @@ public class ObjectPathCS : MonoBehaviour
 	
 	void alocate_prefab ()
 	{
-		for (int i = 0; i < deactivated_holder.Count; i++) {
+		int count = deactivated_holder.Count;
+		for (int i = 0; i < count; i++) {
 			float newZ = i * prefabwidth;
 			
 			int index = UnityEngine.Random.Range (0, deactivated_holder.Count);
@@ -457,7 +458,8 @@ public class ObjectPathCS : MonoBehaviour
 	{
 		zPostion = 500;
 		
-		for (int i = 0; i < obstaclesObject_deactivated_holder.Count; i++) 
+		int count = obstaclesObject_deactivated_holder.Count;
+		for (int i = 0; i < count; i++) 
 		{
 			// zPostion takes each result, so the gaps grow. Obstacles sit at 539, then 656 (539 +
 			// 78 + 39), then 851 (656 + 156 + 39).

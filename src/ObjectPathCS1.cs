@@ -68,7 +68,7 @@ public class ObjectPathCS1 : MonoBehaviour
 
                 new_prefab = Instantiate(prefabPlatform[i], new Vector3(0, 0, i * prefabwidth), Quaternion.identity) as GameObject;
 
-                new_prefab.name = "Platform" + i.ToString();
+                new_prefab.name = "Platform_" + i.ToString();
 
                 new_prefab.gameObject.SetActive(false);
                 deactivated_holder.Add(new_prefab.transform.gameObject);
@@ -225,7 +225,8 @@ public class ObjectPathCS1 : MonoBehaviour
 
     void alocate_prefab()
     {
-        for (int i = 0; i < deactivated_holder.Count; i++)
+        int count = deactivated_holder.Count;
+        for (int i = 0; i < count; i++)
         {
             float newZ = i * prefabwidth;
             int index = UnityEngine.Random.Range(0, deactivated_holder.Count);
@@ -243,7 +244,8 @@ public class ObjectPathCS1 : MonoBehaviour
         // are.
         zPostion = 0;
 
-        for (int i = 0; i < leftPath_deactivated_holder.Count; i++)
+        count = leftPath_deactivated_holder.Count;
+        for (int i = 0; i < count; i++)
         {
             float newZ = i * prefabwidth;
             int index = UnityEngine.Random.Range(0, leftPath_deactivated_holder.Count);

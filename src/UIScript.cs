@@ -242,6 +242,7 @@ public class UIScript : MonoBehaviour
             else
             {
                 PriceBike2.SetActive(false);
+                PriceBike3.SetActive(false);
                 if (LockObj != null)
                 {
                     LockObj.SetActive(false);

@@ -31,8 +31,8 @@ public class BikeTests
         Game.Run("load Bike");
         var path = Path();
         Assert.Equal("Rider3(Clone)", Game.Rider().name);
-        Assert.Equal(new[] { 0f, 78, 156, 234 }, Zs(path.activated_holder));
-        Assert.Equal(new[] { 539f, 656 }, Zs(path.obstaclesObject_activated_holder));
+        Assert.Equal(new[] { 0f, 78, 156, 234, 312, 390, 468, 546 }, Zs(path.activated_holder));
+        Assert.Equal(new[] { 539f, 656, 851, 1124 }, Zs(path.obstaclesObject_activated_holder));
         var material = path.activated_holder[0].GetComponent<Renderer>().material;
         Assert.Contains(material, path.myMaterials);
         Assert.All(path.activated_holder, piece => Assert.Same(material, piece.GetComponent<Renderer>().material));
@@ -51,8 +51,8 @@ public class BikeTests
         Game.Open("Bike");
         Game.Run("run 2.1");
         var route = Game.Rider().GetComponent<ObjectPathCS1>();
-        Assert.Equal(2, route.activated_holder.Count);
-        Assert.Equal(2, route.leftPath_activated_holder.Count);
+        Assert.Equal(4, route.activated_holder.Count);
+        Assert.Equal(3, route.leftPath_activated_holder.Count);
         Assert.True(Zs(route.activated_holder).Last() > 6);
         int bells = Count("Coin(Clone)");
         Assert.True(bells >= 8 && bells <= 14 || Count("Magnet(Clone)") == 1, "bells " + bells);
@@ -67,15 +67,15 @@ public class BikeTests
         Assert.Equal(pieces, Zs(path.activated_holder));
     }
 
-    // ObjectPathCS1 lays each piece at its own slot, one width apart.
+    // ObjectPathCS1 lays every pooled piece at its own slot, one width apart.
     [Fact]
     public void SimpleRouteLaysItsFirstPiecesApart()
     {
         Game.Open("Bike");
         Game.Run("run 0.02");
         var route = Game.Rider().GetComponent<ObjectPathCS1>();
-        Assert.Equal(new[] { 0f, 6 }, Zs(route.activated_holder));
-        Assert.Equal(new[] { 0f, 6 }, Zs(route.leftPath_activated_holder));
+        Assert.Equal(new[] { 0f, 6, 12, 18 }, Zs(route.activated_holder));
+        Assert.Equal(new[] { 0f, 6, 12 }, Zs(route.leftPath_activated_holder));
     }
 
     [Fact]

@@ -64,7 +64,7 @@ namespace CompleteProject
 
             if (!isThereAnyThing)
             {
-                Vector3 direction = new Vector3(0, 0, 0);
+                Vector3 direction = new Vector3(0, 0, 1);
                 Quaternion rotation = Quaternion.LookRotation(direction);
                 transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime);
                 isThereAnyThing = false;
